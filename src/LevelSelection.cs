@@ -131,6 +131,7 @@ public class LevelSelection : MonoBehaviour {
 
 	void PlayButtonSound()
 	{
+		myAudio.Play();
 	}
 
 	IEnumerator Loading(string LevelName)
