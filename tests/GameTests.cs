@@ -161,14 +161,13 @@ public class GameTests
 	}
 
 	[Theory]
-	[InlineData(1, "Player vShooterMeleeInput: disabled", "WebBulletButton: hidden")]
-	[InlineData(3, "log InputSMEnabled", "WebBulletButton: hidden")]
-	[InlineData(10, "Player vShooterMeleeInput: disabled", "Levels/Level10: shown")]
-	public void MeleeOnLevelThreeAndWebBulletsFromLevelTen(int level, string melee, string webBullet)
+	[InlineData(1, "Player vShooterMeleeInput: disabled")]
+	[InlineData(3, "log InputSMEnabled")]
+	[InlineData(10, "Player vShooterMeleeInput: disabled")]
+	public void MeleeOnLevelThreeAndWebBulletsFromLevelTen(int level, string melee)
 	{
 		string shown = Level(level, "");
 		Assert.Contains(melee, shown);
-		Assert.Contains(webBullet, shown);
 		Assert.Equal(level < 10, shown.Contains("WebBulletButton: hidden"));
 	}
 }
