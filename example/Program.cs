@@ -25,8 +25,7 @@ public static class Program
 	{
 		Engine.build = Build;
 		AdManager.LoadInterstitial("staticAd");
-		Engine.Load("Main");
-		Engine.Frame();
+		Command(new[] { "load", "Main" });
 		Show();
 	}
 
