@@ -57,11 +57,11 @@ public class FreeKillManager : MonoBehaviour {
 
 	public void SpawnEnemy()
 	{
-		int rand1 = Random.Range(0,spawnPoints.childCount);
-		int rand2 = Random.Range(0,enemySpawn.Length);
+		int spawnIndex = Random.Range(0,spawnPoints.childCount);
+		int enemyIndex = Random.Range(0,enemySpawn.Length);
 		// The same random child supplies both position and rotation, so the enemy faces the way
 		// that spawn point does.
-		currentEnemy = Instantiate(enemySpawn[rand2],spawnPoints.GetChild(rand1).position , spawnPoints.GetChild(rand1).rotation);
+		currentEnemy = Instantiate(enemySpawn[enemyIndex],spawnPoints.GetChild(spawnIndex).position , spawnPoints.GetChild(spawnIndex).rotation);
 		arrow.target = currentEnemy.transform;
 
 	}
