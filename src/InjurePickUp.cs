@@ -4,8 +4,8 @@ public class InjurePickUp : MonoBehaviour {
 
 	public GameObject injuredGroundGirl;
 	public GameObject injuredShoulderGirl;
-	bool callOnce = true;
-	bool callOnce1 = true;
+	bool pickUpOnce = true;
+	bool dropOnce = true;
 	bool changeOnce = true;
 	// Use this for initialization
 	void Start () {
@@ -17,18 +17,18 @@ public class InjurePickUp : MonoBehaviour {
 	/// </summary>
 	void OnTriggerEnter(Collider other) {
 		
-		if(other.CompareTag("Player") && (transform.tag == "pickUp") && callOnce)
+		if(other.CompareTag("Player") && (transform.tag == "pickUp") && pickUpOnce)
 		{
-			callOnce = false;
+			pickUpOnce = false;
 		    Fader.Instance.FadeIn(1);
 			// The swap waits two seconds, hiding it behind a one second fade in.
 			Invoke("FadeOut",2);
 			
 	
 		}
-		if(other.CompareTag("Player") && (transform.tag == "dropPoint") && callOnce1)
+		if(other.CompareTag("Player") && (transform.tag == "dropPoint") && dropOnce)
 		{
-			callOnce1 = false;
+			dropOnce = false;
 		    Fader.Instance.FadeIn(1);
 			Invoke("FadeOut1",2);
 
