@@ -79,7 +79,7 @@ public class LevelSelection : MonoBehaviour {
                     if(callOnce)
                     {
                         callOnce = false;
-                        HideNavtiveAdd();
+                        ActivateLoadedScene();
                     }
                 }
 
@@ -124,7 +124,7 @@ public class LevelSelection : MonoBehaviour {
 		leftButton.GetComponent<Button>().interactable = true;
 		}
 	}
-	void HideNavtiveAdd()
+	void ActivateLoadedScene()
 	{
 		asyncLevelLoad.allowSceneActivation = true;
 	}
