@@ -188,9 +188,9 @@ public class GameManager : MonoBehaviour {
 	{
 		instructionText.text = string.Empty;
 		yield return new WaitForSeconds(0.02f);
-		foreach (char characters in instruction.ToCharArray())
+		foreach (char character in instruction)
 		{
-			instructionText.text += characters;
+			instructionText.text += character;
 			yield return new WaitForSeconds(0.04f);
 		}
 		initialInstruction.GetComponent<AudioSource>().Stop();
